@@ -22,5 +22,6 @@ public class MyLogger
 
 	public void Log(string message)
 	{
+		System.IO.File.AppendAllText(logFilePath, message + "\n");
 	}
 }

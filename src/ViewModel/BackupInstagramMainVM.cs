@@ -2,7 +2,6 @@ using memori.Views;
 using Microsoft.Maui.Controls;
 using System;
 using System.Windows.Input;
-using memori.Data;
 using memori.Helper;
 using memori.Instagram;
 

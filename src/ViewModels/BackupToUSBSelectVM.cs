@@ -1,0 +1,176 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using memori.Contracts.Services;
+using memori.Helper;
+using memori.Resources.Strings;
+using System.Collections.ObjectModel;
+
+namespace memori.ViewModels
+{
+    /// <summary>
+    /// The left list browses this computer's folders, the right list holds the folders to back up,
+    /// and Backup copies their photos and videos onto the USB drive.
+    /// </summary>
+    public partial class BackupToUSBSelectVM : BaseViewModel
+    {
+        /// <summary>
+        /// A folder or file shown in the lists.
+        /// </summary>
+        public class IOInfoBase
+        {
+            public string Name { get; set; } = "";
+
+            public string Path { get; set; } = "";
+
+            public string Icon { get; set; } = "";
+        }
+
+        public class DirectoryInfo : IOInfoBase
+        {
+        }
+
+        private readonly Page page;
+
+        private readonly string usbPath;
+
+        private readonly IServiceProvider services = IPlatformApplication.Current!.Services;
+
+        private CancellationTokenSource? cancellation;
+
+        [ObservableProperty]
+        private ObservableCollection<IOInfoBase> currentDirList;
+
+        [ObservableProperty]
+        private IOInfoBase? currentDirSelectedItem;
+
+        [ObservableProperty]
+        private bool isVisibleLbl;
+
+        [ObservableProperty]
+        private Color isUsbBackgroundColor;
+
+        [ObservableProperty]
+        private string? usbScan;
+
+        [ObservableProperty]
+        private int totalSize;
+
+        [ObservableProperty]
+        private int currentSize;
+
+        [ObservableProperty]
+        private string? status;
+
+        [ObservableProperty]
+        private bool isVisibleProcessStackLayout;
+
+        [ObservableProperty]
+        private bool isVisibleProcesscompletedgrid;
+
+        [ObservableProperty]
+        private string? isProgressText;
+
+        [ObservableProperty]
+        private Color? isProcessCompleteGridBG;
+
+        public ObservableCollection<IOInfoBase> SelectedDirList { get; } = new();
+
+        public BackupToUSBSelectVM(Page page, string usbPath)
+        {
+            this.page = page;
+            this.usbPath = usbPath;
+            currentDirList = GoToFolderCommand(new DirectoryInfo { Path = Utilies.HomeFolder });
+            isUsbBackgroundColor = Directory.Exists(usbPath) ? Colors.Green : Colors.Red;
+        }
+
+        /// <summary>
+        /// The sub-folders of <paramref name="folder"/>.
+        /// </summary>
+        public ObservableCollection<IOInfoBase> GoToFolderCommand(IOInfoBase folder)
+        {
+            IsVisibleLbl = true;
+            var list = new ObservableCollection<IOInfoBase>(Directory.EnumerateDirectories(folder.Path, "*", new EnumerationOptions())
+                .Order()
+                .Select(path => new DirectoryInfo { Name = System.IO.Path.GetFileName(path), Path = path, Icon = "folder.png" }));
+            IsVisibleLbl = false;
+            return list;
+        }
+
+        /// <summary>
+        /// Returns to the main page.
+        /// </summary>
+        public IAsyncRelayCommand BackupCompleted => new AsyncRelayCommand(() => page.Navigation.PopToRootAsync());
+
+        [RelayCommand]
+        private Task GoBack() => services.GetRequiredService<INavigationService>().NavigateBack();
+
+        [RelayCommand]
+        private void AddToSelected(IOInfoBase? folder)
+        {
+            if (folder != null && SelectedDirList.All(selected => selected.Path != folder.Path))
+            {
+                SelectedDirList.Add(folder);
+            }
+        }
+
+        [RelayCommand]
+        private void SelectAll()
+        {
+            foreach (var folder in CurrentDirList)
+            {
+                AddToSelected(folder);
+            }
+        }
+
+        [RelayCommand]
+        private void ClearAll() => SelectedDirList.Clear();
+
+        [RelayCommand]
+        private void TaskDroped() => AddToSelected(CurrentDirSelectedItem);
+
+        [RelayCommand]
+        private void Cancel() => cancellation?.Cancel();
+
+        /// <summary>
+        /// Copies the photos and videos below the chosen folders to the USB drive in the background.
+        /// </summary>
+        [RelayCommand]
+        private void Backup()
+        {
+            IsVisibleProcesscompletedgrid = false;
+            if (SelectedDirList.Count == 0 || !Directory.Exists(usbPath))
+            {
+                // The Status label shows only inside the progress area.
+                Status = SelectedDirList.Count == 0 ? AppResources.Nofileswerefound : AppResources.pleaseinsertUSB;
+                IsVisibleProcessStackLayout = true;
+                return;
+            }
+
+            // memoriFolders starts with a slash, which Path.Combine would take for a root.
+            var folders = SelectedDirList
+                .Select(folder => (folder.Path, usbPath + AppResources.memoriFolders + "/" + Path.GetFileName(folder.Path)))
+                .ToList();
+            cancellation = new CancellationTokenSource();
+            var token = cancellation.Token;
+            UsbScan = AppResources.Scanning;
+            Status = null;
+            IsVisibleProcessStackLayout = true;
+
+            Task.Run(() =>
+            {
+                var (copied, total) = Utilies.CopyMedia(folders, (copied, total) =>
+                {
+                    TotalSize = total;
+                    CurrentSize = copied;
+                    Status = $"{copied} {AppResources.filesoutof} {total}";
+                }, token);
+
+                IsVisibleProcessStackLayout = false;
+                IsProgressText = total == 0 ? AppResources.Nofileswerefound
+                    : copied < total ? AppResources.Cancelled : AppResources.Completed;
+                IsProcessCompleteGridBG = total > 0 && copied == total ? Colors.Green : Colors.Red;
+                IsVisibleProcesscompletedgrid = true;
+            });
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using memori.Instagram;
+
+namespace memori.Views;
+
+public partial class BackupInstagramDestView : ContentPage
+{
+    public BackupInstagramDestView(InstagramManager.MediaResult[] media)
+    {
+        InitializeComponent();
+    }
+}

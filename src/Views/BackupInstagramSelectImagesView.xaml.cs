@@ -1,0 +1,9 @@
+namespace memori.Views;
+
+public partial class BackupInstagramSelectImagesView : ContentPage
+{
+    public BackupInstagramSelectImagesView()
+    {
+        InitializeComponent();
+    }
+}
