@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using memori.Contracts.Services;
 using memori.Helper;
 using memori.Resources.Strings;
 using System.Collections.ObjectModel;
@@ -11,7 +10,7 @@ namespace memori.ViewModels
     /// The left list browses this computer's folders, the right list holds the folders to back up,
     /// and Backup copies their photos and videos onto the USB drive.
     /// </summary>
-    public partial class BackupToUSBSelectVM : BaseViewModel
+    public partial class BackupToUSBSelectVM : MediaCopyVM
     {
         /// <summary>
         /// A folder or file shown in the lists.
@@ -29,13 +28,7 @@ namespace memori.ViewModels
         {
         }
 
-        private readonly Page page;
-
         private readonly string usbPath;
-
-        private readonly IServiceProvider services = IPlatformApplication.Current!.Services;
-
-        private CancellationTokenSource? cancellation;
 
         [ObservableProperty]
         private ObservableCollection<IOInfoBase> currentDirList;
@@ -47,40 +40,21 @@ namespace memori.ViewModels
         private bool isVisibleLbl;
 
         [ObservableProperty]
-        private Color isUsbBackgroundColor;
-
-        [ObservableProperty]
         private string? usbScan;
 
         [ObservableProperty]
         private int totalSize;
 
         [ObservableProperty]
-        private int currentSize;
-
-        [ObservableProperty]
-        private string? status;
-
-        [ObservableProperty]
         private bool isVisibleProcessStackLayout;
-
-        [ObservableProperty]
-        private bool isVisibleProcesscompletedgrid;
-
-        [ObservableProperty]
-        private string? isProgressText;
-
-        [ObservableProperty]
-        private Color? isProcessCompleteGridBG;
 
         public ObservableCollection<IOInfoBase> SelectedDirList { get; } = new();
 
-        public BackupToUSBSelectVM(Page page, string usbPath)
+        public BackupToUSBSelectVM(Page page, string usbPath) : base(page)
         {
-            this.page = page;
             this.usbPath = usbPath;
             currentDirList = GoToFolderCommand(new DirectoryInfo { Path = Utilies.HomeFolder });
-            isUsbBackgroundColor = Directory.Exists(usbPath) ? Colors.Green : Colors.Red;
+            IsUsbBackgroundColor = Directory.Exists(usbPath) ? Colors.Green : Colors.Red;
         }
 
         /// <summary>
@@ -99,10 +73,7 @@ namespace memori.ViewModels
         /// <summary>
         /// Returns to the main page.
         /// </summary>
-        public IAsyncRelayCommand BackupCompleted => new AsyncRelayCommand(() => page.Navigation.PopToRootAsync());
-
-        [RelayCommand]
-        private Task GoBack() => services.GetRequiredService<INavigationService>().NavigateBack();
+        public IAsyncRelayCommand BackupCompleted => new AsyncRelayCommand(BackToMainPage);
 
         [RelayCommand]
         private void AddToSelected(IOInfoBase? folder)
@@ -128,9 +99,6 @@ namespace memori.ViewModels
         [RelayCommand]
         private void TaskDroped() => AddToSelected(CurrentDirSelectedItem);
 
-        [RelayCommand]
-        private void Cancel() => cancellation?.Cancel();
-
         /// <summary>
         /// Copies the photos and videos below the chosen folders to the USB drive in the background.
         /// </summary>
@@ -150,27 +118,10 @@ namespace memori.ViewModels
             var folders = SelectedDirList
                 .Select(folder => (folder.Path, usbPath + AppResources.memoriFolders + "/" + Path.GetFileName(folder.Path)))
                 .ToList();
-            cancellation = new CancellationTokenSource();
-            var token = cancellation.Token;
             UsbScan = AppResources.Scanning;
             Status = null;
-            IsVisibleProcessStackLayout = true;
-
-            Task.Run(() =>
-            {
-                var (copied, total) = Utilies.CopyMedia(folders, (copied, total) =>
-                {
-                    TotalSize = total;
-                    CurrentSize = copied;
-                    Status = $"{copied} {AppResources.filesoutof} {total}";
-                }, token);
-
-                IsVisibleProcessStackLayout = false;
-                IsProgressText = total == 0 ? AppResources.Nofileswerefound
-                    : copied < total ? AppResources.Cancelled : AppResources.Completed;
-                IsProcessCompleteGridBG = total > 0 && copied == total ? Colors.Green : Colors.Red;
-                IsVisibleProcesscompletedgrid = true;
-            });
+            StartCopy(folders, total => TotalSize = total, visible => IsVisibleProcessStackLayout = visible,
+                AppResources.Completed);
         }
     }
 }
