@@ -33,9 +33,6 @@ public class BackupTests
     private static string[] Names(System.Collections.IEnumerable folders) =>
         folders.Cast<IOInfoBase>().Select(folder => folder.Name).ToArray();
 
-    private static void ClickBackup(BackupToUSBSelectView page) =>
-        ((Microsoft.Maui.IButton)page.FindByName<Button>("btnBackup")).Clicked();
-
     [Fact]
     public void Backup_CopiesTheChosenFoldersPhotosAndVideosToTheDrive()
     {
@@ -63,7 +60,7 @@ public class BackupTests
         TestApp.Click(pictures, "+");
         Assert.Equal(new[] { "Pictures" }, Names(vm.SelectedDirList));
 
-        ClickBackup(page);
+        TestApp.Click(page, AppResources.Backup);
         TestApp.WaitFor(() => vm.IsVisibleProcesscompletedgrid);
 
         var drive = Path.Combine(app.Drives, "USB1");
@@ -126,13 +123,13 @@ public class BackupTests
         var (page, vm) = OpenSelect(app);
         var status = page.FindByName<Label>("status");
 
-        ClickBackup(page);
+        TestApp.Click(page, AppResources.Backup);
         Assert.Equal(AppResources.Nofileswerefound, status.Text);
 
         var drive = Path.Combine(app.Drives, "USB1");
         Directory.Delete(drive);
         TestApp.Click(Row(page, "Pictures"), "+");
-        ClickBackup(page);
+        TestApp.Click(page, AppResources.Backup);
         Assert.Equal(AppResources.pleaseinsertUSB, status.Text);
         Assert.False(vm.IsVisibleProcesscompletedgrid);
         Assert.False(Directory.Exists(drive));
@@ -146,18 +143,9 @@ public class BackupTests
         app.Write("home/Pictures/b.jpg");
         app.Write("home/Pictures/c.jpg");
         var (page, vm) = OpenSelect(app);
-        var cancel = TestApp.Find<Button>(page.FindByName<Grid>("ProcessStackLayout"), button => button.Text == AppResources.Cancel);
-
-        // Cancel as soon as the first file is copied.
-        vm.PropertyChanged += (sender, e) =>
-        {
-            if (e.PropertyName == nameof(BackupToUSBSelectVM.CurrentSize) && vm.CurrentSize == 1)
-            {
-                ((Microsoft.Maui.IButton)cancel).Clicked();
-            }
-        };
+        TestApp.CancelAfterTheFirstFile(vm, page.FindByName<Grid>("ProcessStackLayout"));
         TestApp.Click(Row(page, "Pictures"), "+");
-        ClickBackup(page);
+        TestApp.Click(page, AppResources.Backup);
         TestApp.WaitFor(() => vm.IsVisibleProcesscompletedgrid);
 
         Assert.Single(TestApp.Files(Path.Combine(app.Drives, "USB1")));

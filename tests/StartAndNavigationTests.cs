@@ -46,20 +46,20 @@ public class StartAndNavigationTests
         var navigation = app.Host.Services.GetRequiredService<INavigationService>();
 
         await navigation.NavigateToTransferView();
-        var transfer = Assert.IsType<TransferView>(app.Page);
-        var recorder = new RecordingViewModel();
-        transfer.BindingContext = recorder;
-
+        Assert.IsType<TransferView>(app.Page);
         await navigation.NavigateToBackupToUSBMainView();
-        Assert.IsType<BackupToUSBMainView>(app.Page);
-        await navigation.NavigateBack();
-        Assert.Same(transfer, app.Page);
-        await navigation.NavigateBack();
-        Assert.IsType<MainPage>(app.Page);
-        Assert.Equal(new[] { "from, forward", "to", "from, back" }, recorder.Calls);
+        var backup = Assert.IsType<BackupToUSBMainView>(app.Page);
+        var recorder = new RecordingViewModel();
+        backup.BindingContext = recorder;
 
         await navigation.NavigateToLanguageSelectionPage();
         Assert.IsType<LanguageSelectionPage>(app.Page);
+        await navigation.NavigateBack();
+        Assert.Same(backup, app.Page);
+        await navigation.NavigateBack();
+        Assert.IsType<TransferView>(app.Page);
+        Assert.Equal(new[] { "from, forward", "to", "from, back" }, recorder.Calls);
+
         await navigation.NavigateToBackupToUSBSelectView();
         Assert.IsType<BackupToUSBSelectView>(app.Page);
         await navigation.NavigateToMainPage();

@@ -1,5 +1,7 @@
 using System.Reflection;
 using memori.Host;
+using memori.Resources.Strings;
+using memori.ViewModels;
 
 // The app, its dispatcher and the environment are static: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -75,6 +77,18 @@ public sealed class TestApp : IDisposable
         typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.Instance | BindingFlags.NonPublic)!
             .Invoke(tap, new object?[] { view, null });
     }
+
+    /// <summary>
+    /// Clicks the Cancel button of the progress area as soon as the first file is copied.
+    /// </summary>
+    public static void CancelAfterTheFirstFile(MediaCopyVM vm, Element progressArea) =>
+        vm.PropertyChanged += (sender, e) =>
+        {
+            if (e.PropertyName == nameof(MediaCopyVM.CurrentSize) && vm.CurrentSize == 1)
+            {
+                Click(progressArea, AppResources.Cancel);
+            }
+        };
 
     public static void WaitFor(Func<bool> condition)
     {

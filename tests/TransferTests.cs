@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using memori.Resources.Strings;
 using memori.ViewModels;
 using memori.Views;
@@ -35,13 +34,13 @@ public class TransferTests
         Assert.Equal(pictures, page.FindByName<Entry>("Path").Text);
 
         Console.SetIn(new StringReader("\n" + destination + "\n"));
-        ((Microsoft.Maui.IButton)page.FindByName<Button>("Folderpicker")).Clicked();
+        TestApp.Click(page, "...");
         Assert.Equal(pictures, page.FindByName<Entry>("Path").Text);
-        ((Microsoft.Maui.IButton)page.FindByName<Button>("Folderpicker")).Clicked();
+        TestApp.Click(page, "...");
         Assert.Equal(destination, page.FindByName<Entry>("Path").Text);
 
         picker.SelectedIndex = 0;
-        ((Microsoft.Maui.IButton)page.FindByName<Button>("Transfer_Btn")).Clicked();
+        TestApp.Click(page, AppResources.Transfer);
         TestApp.WaitFor(() => vm.IsVisibleProcesscompletedgrid);
 
         Assert.Equal(new[] { "DCIM/b.PNG", "DCIM/c.mp4", "a.jpg" }, TestApp.Files(destination));
@@ -61,7 +60,7 @@ public class TransferTests
         var (page, vm) = OpenTransfer(app);
         Assert.Equal(Colors.Red, page.FindByName<Image>("usbButton").BackgroundColor);
 
-        ((Microsoft.Maui.IButton)page.FindByName<Button>("Transfer_Btn")).Clicked();
+        TestApp.Click(page, AppResources.Transfer);
 
         Assert.True(TestApp.Find<Label>(page, label => label.Text == AppResources.SelectUSBport).IsVisible);
         Assert.False(vm.IsVisibleprogressbargrid);
@@ -76,7 +75,7 @@ public class TransferTests
         var (page, vm) = OpenTransfer(app);
 
         vm.UsbSelectedItemDisplay = vm.UsbList[0];
-        ((Microsoft.Maui.IButton)page.FindByName<Button>("Transfer_Btn")).Clicked();
+        TestApp.Click(page, AppResources.Transfer);
         TestApp.WaitFor(() => vm.IsVisibleProcesscompletedgrid);
 
         Assert.Equal(AppResources.Nofileswerefound, vm.IsProgressText);
@@ -92,18 +91,9 @@ public class TransferTests
         app.Write("drives/USB1/b.jpg");
         app.Write("drives/USB1/c.jpg");
         var (page, vm) = OpenTransfer(app);
-        var cancel = TestApp.Find<Button>(page.FindByName<Grid>("progressbargrid"), button => button.Text == AppResources.Cancel);
-
-        // Cancel as soon as the first file is copied.
-        vm.PropertyChanged += (sender, e) =>
-        {
-            if (e.PropertyName == nameof(TransferVM.CurrentSize) && vm.CurrentSize == 1)
-            {
-                ((Microsoft.Maui.IButton)cancel).Clicked();
-            }
-        };
+        TestApp.CancelAfterTheFirstFile(vm, page.FindByName<Grid>("progressbargrid"));
         vm.UsbSelectedItemDisplay = vm.UsbList[0];
-        ((Microsoft.Maui.IButton)page.FindByName<Button>("Transfer_Btn")).Clicked();
+        TestApp.Click(page, AppResources.Transfer);
         TestApp.WaitFor(() => vm.IsVisibleProcesscompletedgrid);
 
         Assert.Single(TestApp.Files(Path.Combine(app.Home, "Pictures")));
