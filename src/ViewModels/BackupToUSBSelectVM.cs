@@ -65,7 +65,7 @@ namespace memori.ViewModels
             IsVisibleLbl = true;
             var list = new ObservableCollection<IOInfoBase>(Directory.EnumerateDirectories(folder.Path, "*", new EnumerationOptions())
                 .Order()
-                .Select(path => new DirectoryInfo { Name = System.IO.Path.GetFileName(path), Path = path, Icon = "folder.png" }));
+                .Select(path => new DirectoryInfo { Name = System.IO.Path.GetFileName(path), Path = path }));
             IsVisibleLbl = false;
             return list;
         }
