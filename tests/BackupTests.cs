@@ -66,6 +66,7 @@ public class BackupTests
         var drive = Path.Combine(app.Drives, "USB1");
         Assert.Equal(new[] { "memoriFolders/Pictures/Trip/b.mov", "memoriFolders/Pictures/a.jpg" }, TestApp.Files(drive));
         Assert.Equal("2 Files out of 2", page.FindByName<Label>("status").Text);
+        Assert.Equal(2, page.FindByName<Slider>("silder1").Value);
         Assert.Equal(AppResources.Completed, vm.IsProgressText);
         Assert.Equal(Colors.Green, vm.IsProcessCompleteGridBG);
 

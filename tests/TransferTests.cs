@@ -45,6 +45,7 @@ public class TransferTests
 
         Assert.Equal(new[] { "DCIM/b.PNG", "DCIM/c.mp4", "a.jpg" }, TestApp.Files(destination));
         Assert.Equal("3 Files out of 3", page.FindByName<Label>("status").Text);
+        Assert.Equal(3, page.FindByName<Slider>("silder1").Value);
         Assert.Equal(AppResources.TransferComplete, vm.IsProgressText);
         Assert.Equal(Colors.Green, vm.IsProcessCompleteGridBG);
         Assert.False(page.FindByName<Grid>("progressbargrid").IsVisible);
