@@ -75,7 +75,7 @@ public class BackupTests
     }
 
     [Fact]
-    public void Search_ListsTheMatchingFolderPathsUntilCleared()
+    public void Search_ListsTheMatchingFolderPathsUntilClearedThenTheOpenedFolder()
     {
         using var app = new TestApp("USB1");
         app.Write("home/Pictures/Trip/a.jpg");
@@ -83,13 +83,16 @@ public class BackupTests
         app.Write("home/Music/c.mp3");
         var (page, vm) = OpenSelect(app);
         var list = page.FindByName<CollectionView>("lbSource");
+        TestApp.Tap(TestApp.Find<Label>(Row(page, "Pictures"), label => label.GestureRecognizers.Count > 0));
 
         page.FindByName<SearchBar>("SearchBar").Text = "PIC";
         var expected = new[] { "home/Documents/Epic", "home/Pictures", "home/Pictures/Trip" }
             .Select(path => Path.Combine(app.Root, path)).ToArray();
         Assert.Equal(expected, Names(list.ItemsSource).Order(StringComparer.Ordinal));
 
+        // Clearing the search shows the folder that was opened.
         page.FindByName<SearchBar>("SearchBar").Text = "";
+        Assert.Equal(new[] { "Trip" }, Names(list.ItemsSource));
         Assert.Same(vm.CurrentDirList, list.ItemsSource);
     }
 

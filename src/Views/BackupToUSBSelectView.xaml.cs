@@ -12,8 +12,7 @@ namespace memori.Views;
 public partial class BackupToUSBSelectView : ContentPage
 {
     /// <summary>
-    /// USB drive path, passed into every BackupToUSBSelectVM this page creates, including the one
-    /// built per folder tap.
+    /// USB drive path, passed into the BackupToUSBSelectVM this page creates.
     /// </summary>
     string _USBPath;
 
@@ -50,8 +49,8 @@ public partial class BackupToUSBSelectView : ContentPage
         // InvalidCastException.
         IOInfoBase folder = (IOInfoBase)e.Parameter;
 
-        var vm = new BackupToUSBSelectVM(this,_USBPath);
-        lbSource.ItemsSource = vm.GoToFolderCommand(folder);
+        var vm = (BackupToUSBSelectVM)BindingContext;
+        lbSource.ItemsSource = vm.CurrentDirList = vm.GoToFolderCommand(folder);
         
     }
 
