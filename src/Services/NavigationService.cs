@@ -153,8 +153,6 @@ namespace memori.Services
             // leads to the else branch.
             if (toPage != null)
             {
-                var fromPage = Navigation.NavigationStack;
-
                 // Register for the NavigatedTo event of the page.
                 toPage.NavigatedTo += Page_NavigatedTo;
 
