@@ -4,15 +4,13 @@ public class MyLogger
 
 	public MyLogger()
 	{
-		string str = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData);
-		string str2 = System.IO.Path.Combine(str);
-		if (!System.IO.Directory.Exists(str2))
+		string folder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData);
+		if (!System.IO.Directory.Exists(folder))
 		{
-			System.IO.Directory.CreateDirectory(str2);
+			System.IO.Directory.CreateDirectory(folder);
 		}
-		// The log file sits directly in the local application data folder, since the combined
-		// directory is that folder itself.
-		logFilePath = System.IO.Path.Combine(str2, "memori_log.log");
+		// The log file sits directly in the local application data folder.
+		logFilePath = System.IO.Path.Combine(folder, "memori_log.log");
 		if (!System.IO.File.Exists(logFilePath))
 		{
 			// Existing files are left untouched, so earlier content survives each new logger.
