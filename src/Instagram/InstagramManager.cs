@@ -23,7 +23,7 @@ namespace memori.Instagram
         /// True when a signed-in access token is stored. The flags are the sign-in service's:
         /// no sign-in runs in this program, so they change nothing here.
         /// </summary>
-        public static bool CheckAuthorization1(bool showSignIn, bool renewToken) =>
+        public static bool CheckAuthorization(bool showSignIn, bool renewToken) =>
             File.Exists(TokenFilePath) && File.ReadAllText(TokenFilePath).Trim() != "";
     }
 }

@@ -43,7 +43,7 @@ namespace memori.ViewModel
         {
             try
             {
-                var isAuthorized = InstagramManager.CheckAuthorization1(false, false);
+                var isAuthorized = InstagramManager.CheckAuthorization(false, false);
 
 
                 // When authorization fails, the command does nothing further and stays on this
@@ -64,7 +64,7 @@ namespace memori.ViewModel
         {
             try
             {
-                var isAuthorized = InstagramManager.CheckAuthorization1(false, false);
+                var isAuthorized = InstagramManager.CheckAuthorization(false, false);
 
 
                 if (isAuthorized)
