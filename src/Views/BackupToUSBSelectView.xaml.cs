@@ -25,9 +25,10 @@ public partial class BackupToUSBSelectView : ContentPage
 
         // DirectoryList stays empty when the list is null, so searches then return nothing instead
         // of throwing.
-        if (Utilies.GetDirectoryInfo != null)
+        var folders = Utilies.GetDirectoryInfo;
+        if (folders != null)
         {
-            DirectoryList = new ObservableCollection<string>(Utilies.GetDirectoryInfo);
+            DirectoryList = new ObservableCollection<string>(folders);
         }
 
 
